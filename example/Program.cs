@@ -69,7 +69,7 @@ public static class Program {
         int balls = 0;
         foreach (GameObject g in Application.objects.FindAll(g => g.activeSelf)) {
             if (g.tag == "Balls") balls++;
-            else if (g.GetComponent<Text>() != null) line += " | " + g.GetComponent<Text>().text;
+            else if (g.GetComponent<Text>() is Text text) line += " | " + text.text;
             else if (g.name.ToLower().StartsWith("pnl")) line += " | " + g.name;
         }
         Console.WriteLine(line + " | balls: " + balls);
