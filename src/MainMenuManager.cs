@@ -3,15 +3,15 @@ using UnityEngine;
 public class MainMenuManager : MonoBehaviour {
 
 	public void btnFB () {
-        Application.OpenURL ("www.Facebook.com");
+        Application.OpenURL ("https://www.Facebook.com");
     }
 
     public void btnTW () {
-        Application.OpenURL ("www.Twitter.com");
+        Application.OpenURL ("https://www.Twitter.com");
     }
 
     public void btnGP () {
-        Application.OpenURL ("www.plus.google.com");
+        Application.OpenURL ("https://www.plus.google.com");
     }
 
     public void NextLevel () {

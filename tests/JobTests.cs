@@ -32,7 +32,7 @@ public class JobTests {
 
     [Fact]
     public void MenuButtonsOpenTheLinks () {
-        Assert.Matches("opened www.Facebook.com\n.*\nopened www.Twitter.com\n.*\nopened www.plus.google.com\n", Run("fb", "tw", "gp"));
+        Assert.Matches("opened https://www.Facebook.com\n.*\nopened https://www.Twitter.com\n.*\nopened https://www.plus.google.com\n", Run("fb", "tw", "gp"));
     }
 
     [Fact]
