@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour {
             Vector3 ballPos = Camera.main.ScreenToWorldPoint(mousePos);
 
             //Create the ball
-            GameObject ball = Instantiate(BallPrefab, ballPos, Quaternion.identity) as GameObject;
+            GameObject ball = Instantiate(BallPrefab, ballPos, Quaternion.identity);
 
             //Calls the first part of the trigger
             Ball ballScript = ball.GetComponent<Ball>();
@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour {
             float posY = Random.Range (-screenSize.y, screenSize.y);
 
             Vector3 SpawnPos = new Vector3(posX, posY, 0.0f);
-            GameObject ball = Instantiate(BallPrefab , SpawnPos, transform.rotation) as GameObject;
+            Instantiate(BallPrefab , SpawnPos, transform.rotation);
 
         }
 
