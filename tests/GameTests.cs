@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class JobTests {
+public class GameTests {
     static GameManager GM;
 
     //Runs the example with these words and returns what it prints
